@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Handles every trigger that enters this collider.
+/// </summary>
+public class CleanIt : MonoBehaviour
+{
+
+	// Use this for initialization
+	void Start ()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		
+	}
+
+	void OnTriggerEnter(Collider col){
+		Debug.Log ("DESTROYED");
+		// Destroys only the Collider component, not the GameObject that owns it.
+		Destroy (col);
+	}
+}

@@ -254,8 +254,8 @@ namespace UnityEngine
 	/// <summary>Writes to standard error, so the example's screen on standard output stays readable.</summary>
 	public static class Debug
 	{
+		/// <summary>Set by a host that wants no log lines (the tests).</summary>
 		public static bool quiet;
-		public static int exceptionCount { get; private set; }
 
 		public static void Log (object message)
 		{
@@ -271,7 +271,6 @@ namespace UnityEngine
 
 		public static void LogException (Exception exception)
 		{
-			exceptionCount++;
 			Console.Error.WriteLine (exception.GetType ().Name + ": " + exception.Message + "\n" + exception.StackTrace);
 		}
 	}

@@ -63,8 +63,6 @@ namespace UnityEngine
 			Scene.Register (this);
 		}
 
-		public GameObject () : this ("New Game Object") { }
-
 		internal GameObject (string name, bool unregistered)
 		{
 			this.name = name;
@@ -284,7 +282,6 @@ namespace UnityEngine
 		}
 
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild (int index) { return children [index]; }
 
 		public void SetParent (Transform newParent, bool worldPositionStays)
 		{
@@ -332,8 +329,6 @@ namespace UnityEngine
 			get { return localRotation.eulerAngles; }
 			set { localRotation = Quaternion.Euler (value); }
 		}
-
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint (Vector3 point)
 		{

@@ -28,6 +28,7 @@ public class JobTests : GameTest
 		Press ("wait 1", "Play");
 		Assert.Equal (new Vector3 (1.6f, 0.4f, 15f), Player.transform.position);
 		Assert.True (gm.goImage.activeSelf);
+		Assert.True (gm.testCam.GetComponent<UnityStandardAssets.ImageEffects.ScreenOverlay> ().enabled);
 		Transform[] scenery = { Row (gm.roadManager, "city").Last (), Row (gm.lamppostManager, "city").Last (), Row (gm.buildingsScroll, "cityFarLeft").Last () };
 		float[] before = scenery.Select (t => t.position.z).ToArray ();
 		Press ("wait 0.1");
@@ -36,6 +37,7 @@ public class JobTests : GameTest
 		}
 		Press ("wait 0.3");
 		Assert.False (gm.goImage.activeSelf);
+		Assert.False (gm.testCam.GetComponent<UnityStandardAssets.ImageEffects.ScreenOverlay> ().enabled);
 		Assert.Empty (Active<Traffic> ());
 		Press ("wait 3");
 		Assert.NotEmpty (Active<Traffic> ());
@@ -174,6 +176,7 @@ public class JobTests : GameTest
 		Press ("NoShoot", "TurnRight");
 		WaitFor (() => gm.GameOverOverlay.activeSelf, 10f);
 		Assert.True (gm.continueWatchAd.activeInHierarchy);
+		Assert.Equal (1, PlayerPrefs.GetInt ("best"));
 		Press ("wait 3", "Continue");
 		Assert.Equal ("1", gm.scoreNumText.text);
 		Assert.Equal (new Vector3 (1.6f, 0.4f, 15f), Player.transform.position);

@@ -11,9 +11,6 @@ namespace Example
 {
 	public static class GameScene
 	{
-		/// <summary>Lane centres along x, as the scripts use them.</summary>
-		public static readonly float[] Lanes = { -7.3f, -2.5f, 3f, 7.3f };
-
 		/// <summary>Empties the scene and builds it afresh; Start runs with the first frame.</summary>
 		public static GameManager Build ()
 		{

@@ -14,20 +14,21 @@ namespace UnityEngine
 
 		public static Object Instantiate (Object original)
 		{
-			GameObject source = original as GameObject;
-			if (source == null) {
-				throw new ArgumentException ("The Object you want to instantiate is null or not a GameObject.");
-			}
-			return Copier.Copy (source, null);
+			return Copier.Copy (Source (original), null);
 		}
 
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
+		{
+			return Copier.Copy (Source (original), t => { t.position = position; t.rotation = rotation; });
+		}
+
+		static GameObject Source (Object original)
 		{
 			GameObject source = original as GameObject;
 			if (source == null) {
 				throw new ArgumentException ("The Object you want to instantiate is null or not a GameObject.");
 			}
-			return Copier.Copy (source, t => { t.position = position; t.rotation = rotation; });
+			return source;
 		}
 
 		/// <summary>Takes effect at the end of the frame, as in Unity.</summary>
@@ -54,15 +55,12 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 
-		public GameObject (string name)
+		public GameObject (string name) : this (name, true)
 		{
-			this.name = name;
-			transform = new Transform ();
-			transform.Attach (this);
-			components.Add (transform);
 			Scene.Register (this);
 		}
 
+		/// <summary>An object not yet in the scene: Instantiate registers the copied tree whole.</summary>
 		internal GameObject (string name, bool unregistered)
 		{
 			this.name = name;

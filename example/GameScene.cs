@@ -15,7 +15,6 @@ namespace Example
 		public static GameManager Build ()
 		{
 			Scene.Clear ();
-			Time.timeScale = 1f;
 
 			GameObject cam = Make ("Main Camera", null, "MainCamera", new Vector3 (0, 10, -8));
 			cam.transform.rotation = Quaternion.Euler (25, 0, 0);

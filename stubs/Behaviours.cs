@@ -44,21 +44,22 @@ namespace UnityEngine
 
 		public void StopCoroutine (IEnumerator routine)
 		{
-			foreach (Coroutine c in Scene.coroutines.Where (c => c.owner == this && c.routine == routine).ToList ()) {
-				c.Stop ();
-			}
+			StopWhere (c => c.routine == routine);
 		}
 
 		public void StopCoroutine (string methodName)
 		{
-			foreach (Coroutine c in Scene.coroutines.Where (c => c.owner == this && c.methodName == methodName).ToList ()) {
-				c.Stop ();
-			}
+			StopWhere (c => c.methodName == methodName);
 		}
 
 		public void StopAllCoroutines ()
 		{
-			foreach (Coroutine c in Scene.coroutines.Where (c => c.owner == this).ToList ()) {
+			StopWhere (c => true);
+		}
+
+		void StopWhere (Func<Coroutine, bool> match)
+		{
+			foreach (Coroutine c in Scene.coroutines.Where (c => c.owner == this && match (c)).ToList ()) {
 				c.Stop ();
 			}
 		}
@@ -88,11 +89,7 @@ namespace UnityEngine
 		internal override void CopyTo (Component copy, Func<object, object> remap)
 		{
 			((Behaviour)copy).isEnabled = isEnabled;
-			for (Type t = GetType (); t != typeof (MonoBehaviour); t = t.BaseType) {
-				foreach (FieldInfo f in t.GetFields (BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
-					f.SetValue (copy, Copier.CopyValue (f.GetValue (this), remap));
-				}
-			}
+			CopyFields (copy, remap, typeof (MonoBehaviour), BindingFlags.Public);
 		}
 	}
 

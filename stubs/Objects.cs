@@ -107,9 +107,7 @@ namespace UnityEngine
 
 		public T AddComponent<T> () where T : Component
 		{
-			T c = (T)Activator.CreateInstance (typeof (T), true);
-			c.Attach (this);
-			components.Add (c);
+			T c = (T)AddComponent (typeof (T));
 			Scene.Added (c);
 			return c;
 		}
@@ -234,8 +232,14 @@ namespace UnityEngine
 		/// </summary>
 		internal virtual void CopyTo (Component copy, Func<object, object> remap)
 		{
-			for (Type t = GetType (); t != typeof (Component); t = t.BaseType) {
-				foreach (FieldInfo f in t.GetFields (BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
+			CopyFields (copy, remap, typeof (Component), BindingFlags.Public | BindingFlags.NonPublic);
+		}
+
+		/// <summary>Copies the fields declared below the stop type that are visible as asked, fixed ones left out.</summary>
+		internal void CopyFields (Component copy, Func<object, object> remap, Type stop, BindingFlags visibility)
+		{
+			for (Type t = GetType (); t != stop; t = t.BaseType) {
+				foreach (FieldInfo f in t.GetFields (visibility | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
 					if (!f.IsInitOnly) {
 						f.SetValue (copy, Copier.CopyValue (f.GetValue (this), remap));
 					}

@@ -149,7 +149,6 @@ public class JobTests : GameTest
 		Press ("Shoot");
 		WaitFor (() => gm.bossHPText.GetComponent<Text> ().text != "10", 1f);
 		Assert.Equal ("8", gm.bossHPText.GetComponent<Text> ().text);
-
 	}
 
 	[Fact]

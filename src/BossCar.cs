@@ -214,9 +214,6 @@ public class BossCar : MonoBehaviour
         // An instakill ends the boss regardless of remaining hp.
         if (hp <= 0 || instaKill)
         {
-            // alreadyDead is set true just before the explosion check below, so that check can
-            // never pass and no explosion spawns on this path.
-            alreadyDead = true;
             CancelInvoke();
 
             // The fat boss despawns only at the end of its coroutine, so hits during the explosion
@@ -230,6 +227,7 @@ public class BossCar : MonoBehaviour
                         new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z), Quaternion.identity, new Vector3(1f, 1f, 1f));
                     
                 } 
+                alreadyDead = true;
 
 
 

@@ -753,9 +753,6 @@ public class BossCar2 : MonoBehaviour {
 		if(hp > 0 && !instaKill) {
 			
 		} else {
-			// alreadyDead is set just before the check below, so the extra explosion spawn inside
-			// it never happens here.
-			alreadyDead = true;
 			CancelInvoke();
 			if(fatBoss) {
 			  // Fat bosses despawn at the end of FatBossExplode. Normal bosses fall through and
@@ -767,6 +764,7 @@ public class BossCar2 : MonoBehaviour {
 				TinyPool.Spawn("BossExplosionPool", new Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), Quaternion.identity, new Vector3(1, 1, 1));
 				}
 				}
+				alreadyDead = true;
 			if(instaKill) {
 				gameManScript.BossDiedInstaKill();
 				instaKill = false;

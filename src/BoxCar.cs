@@ -43,9 +43,11 @@ public class BoxCar : MonoBehaviour {
 	}
 
 	public void HitTest(){
-		// The rest position is captured on each hit. A hit during a shake captures the already
-		// shaken position.
-		originalPos = transform.localPosition;
+		// The rest position is captured only when not already shaking, so a hit during a shake
+		// keeps the original one.
+		if (!shake) {
+			originalPos = transform.localPosition;
+		}
 		shake = true;
 		// Only the first 9 hits swap meshes, so meshList needs at least 9 entries. Later hits only
 		// shake.

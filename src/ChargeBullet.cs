@@ -20,9 +20,11 @@ public class ChargeBullet : MonoBehaviour
 	private float speed = 150f;
 
 	/// <summary>
-	/// A pooled shot is reused, so its target is rebuilt from the spawn position on every enable.
+	/// A pooled shot is reused, so its boss flag is cleared and its target rebuilt from the spawn
+	/// position on every enable.
 	/// </summary>
 	void OnEnable(){
+		isBoss = false;
 		movementPosition = transform.position;
 		movementPosition.z = 50;
 	}
@@ -65,8 +67,6 @@ public class ChargeBullet : MonoBehaviour
 				col.GetComponent<BossCar> ().BossShot (true, 0);
 				TinyPool.Spawn ("BossHurtPool", new Vector3 (transform.position.x, transform.position.y + 1, transform.position.z), Quaternion.identity, new Vector3 (1, 1, 1));
 				TinyPool.Spawn ("BossParticlePool", new Vector3 (transform.position.x, transform.position.y + 1, transform.position.z), Quaternion.identity, new Vector3 (1, 1, 1));
-				// isBoss is never reset, so after one boss hit this pooled instance no longer
-				// spawns the non-boss effect.
 				isBoss = true;
 			}
 			if (!isBoss) {

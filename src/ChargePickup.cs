@@ -6,8 +6,7 @@ using UnityEngine;
 public class ChargePickup : MonoBehaviour
 {
 	/// <summary>
-	/// Starts at 150, but NormalTime sets 90, so normal speed after slow motion is slower than the
-	/// initial one.
+	/// Starts at 150; SlowTime lowers it to 45 and NormalTime restores 150.
 	/// </summary>
 	private float speed = 150f;
 	// Update is called once per frame
@@ -24,7 +23,7 @@ public class ChargePickup : MonoBehaviour
 
 	public void NormalTime ()
 	{
-		speed = 90f;
+		speed = 150f;
 	}
 
 	void OnTriggerEnter(Collider col){

@@ -41,8 +41,8 @@ public class City2DManager : MonoBehaviour
 		cityFarLeft = new Queue<Transform> ();
 		cityFarRight = new Queue<Transform> ();
 		for (int i = 0; i < citySegments; i += 18) {
-			// Range(1, 8) excludes 8, so the else branch and cityTall4 are never reached.
-			randomPick = Random.Range (1, 8);
+			// Range(1, 9) gives 1 to 8, so 8 takes the else branch and cityTall4.
+			randomPick = Random.Range (1, 9);
 
 			GameObject city;
 			if (randomPick == 1) {
@@ -55,7 +55,7 @@ public class City2DManager : MonoBehaviour
 				city = Instantiate (cityTall2) as GameObject;
 				city.transform.localScale = new Vector3(8f, 10f, 8f);
 			} else if (randomPick == 4) {
-				city = Instantiate (cityTall6) as GameObject;
+				city = Instantiate (cityTall3) as GameObject;
 				city.transform.localScale = new Vector3(8f, 8f, 8f);
 			}else if (randomPick == 5) {
 				city = Instantiate (blendTest1) as GameObject;

@@ -40,8 +40,8 @@ public class CityGenerator : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Lengthens the spawn interval to 0.65 s; CreateInstance never calls SlowTime on the buildings
-	/// it spawns.
+	/// Lengthens the spawn interval to 0.65 s; generateCity calls SlowTime on the buildings it
+	/// spawns from then on.
 	/// </summary>
 	public void SlowTime ()
 	{
@@ -51,7 +51,7 @@ public class CityGenerator : MonoBehaviour
 
 	private IEnumerator GenerateCity() {
 		while (true) {
-			CreateInstance ();
+			generateCity ();
 			yield return new WaitForSeconds (invoker);
 		}
 	}

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Scrolls two rows of alternating blocks and wraps each one 120 units ahead.
+/// Scrolls two rows of alternating blocks and wraps each one ahead: the left row by its span of
+/// 132 units, the right row by 120.
 /// </summary>
 public class CityManager : MonoBehaviour
 {
@@ -60,9 +61,9 @@ public class CityManager : MonoBehaviour
 
 		if (this.city.Peek ().position.z <= -12) {
 			Transform city = this.city.Dequeue ();
-			// Wrapping by 120 from -12 puts the block at 108; right blocks are 12 apart from 60,
-			// leaving gaps in that row.
-			city.position += Vector3.forward * 120;
+			// Wrapping by 132 puts the block 6 units behind the last one; right blocks
+			// are 12 apart from 60, leaving gaps in that row.
+			city.position += Vector3.forward * 132;
 			this.city.Enqueue (city);
 		}
 

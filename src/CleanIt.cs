@@ -20,7 +20,6 @@ public class CleanIt : MonoBehaviour
 
 	void OnTriggerEnter(Collider col){
 		Debug.Log ("DESTROYED");
-		// Destroys only the Collider component, not the GameObject that owns it.
-		Destroy (col);
+		Destroy (col.gameObject);
 	}
 }

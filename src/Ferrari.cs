@@ -259,19 +259,18 @@ public class Ferrari : MonoBehaviour {
         thisRigidbody.velocity = Vector3.zero;
         gameRunning = true;
         isPaused = false;
+        NormalTime();
         pickupBanner = pParams.getPickupBanner();
         pickupBannerText = pParams.returnPickupBannerText();
 
         shieldSize = pParams.getShield();
-        shieldSize = 30;
         fireRate = pParams.getFireRate();
         damage = pParams.getDamage();
         booster = pParams.getTurboBoost();
-        booster = 0.02f;
         carGenScript.DamageSet (damage);
 
         hardcoreMode = true;
-        shield = 45;
+        shield = shieldSize;
         rapidFire = true;
 
         bossStopRef = pParams.getBossStop();
@@ -306,7 +305,7 @@ public class Ferrari : MonoBehaviour {
         }
             
 		// The lock-on approach pushes the car forward by booster every frame, not scaled by time.
-		// With 0.02 that is 1.2 units/s at 60 fps and 2.4 units/s at 120 fps.
+		// With the default turboBoost of 0.18 that is 10.8 units/s at 60 fps and 21.6 at 120 fps.
 		if (lockingOn && isAlive)
         {
             if (!lockedOn)
@@ -926,10 +925,12 @@ public class Ferrari : MonoBehaviour {
                 Destroy (col.gameObject);
                 // Slow time scales the global clock to 0.3 and lowers steering speed to 3, i.e. 6
                 // × 3 = 18 units per scaled second. That is 5.4 units per real second. Every
-                // WaitForSeconds in this class also stretches by 1 / 0.3 in real time.
+                // WaitForSeconds in this class also stretches by 1 / 0.3 in real time. NormalTime
+                // undoes both after slowTimeDuration of scaled time.
                 Time.timeScale = 0.3f;
                 speed = 3;
                 timeFried = true;
+                Invoke ("NormalTime", slowTimeDuration);
                 pickupBannerText.text = "Slow Time!";
                 pickupBannerText.enabled = true;
                 StartCoroutine (BannerShow ());
@@ -1016,14 +1017,16 @@ public class Ferrari : MonoBehaviour {
     }
 
     /// <summary>
-    /// damage doubles for 5 s and then returns to the value saved when this coroutine started.
-    /// While dDamage is set, KeepShooting uses the larger bullet.
+    /// damage doubles for 5 s and then returns to the value saved when the first of overlapping
+    /// pickups started. While dDamage is set, KeepShooting uses the larger bullet.
     /// </summary>
     public IEnumerator DDamage()
     {
         
-        originalDamage = damage;
-        damage = damage * 2;
+        if (!dDamage) {
+            originalDamage = damage;
+        }
+        damage = originalDamage * 2;
         dDamage = true;
 
         yield return new WaitForSeconds(5f);
@@ -1159,7 +1162,17 @@ public class Ferrari : MonoBehaviour {
 
 
     /// <summary>
-    /// This only flips the flag. Time.timeScale is changed only in PauseTest, which sets 0 or 1.
+    /// Ends slow time: the global clock and the steering speed go back to normal.
+    /// </summary>
+    public void NormalTime()
+    {
+        Time.timeScale = 1;
+        speed = 5;
+        timeFried = false;
+    }
+
+    /// <summary>
+    /// This only flips the flag; Time.timeScale is left as it is.
     /// </summary>
     public void PausePlayer()
     {

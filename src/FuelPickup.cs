@@ -15,7 +15,7 @@ public class FuelPickup : MonoBehaviour {
 	}
 
 	public void NormalTime() {
-		speed = 90;
+		speed = 150;
 	}
 
 	void OnTriggerEnter (Collider col) {

@@ -2302,6 +2302,7 @@ public class GameManager : MonoBehaviour
 			crimeTextCounter = 1;
 		}
 		source.PlayOneShot (radiostatic);
+		crimeTextObject.text = crimeText [crimeTextCounter];
 		crimeTextCounter++;
 		crimeTextObject.enabled = true;
 		crimeTextOverlay.SetActive (true);

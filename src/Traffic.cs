@@ -58,7 +58,7 @@ public class Traffic : MonoBehaviour {
 		yield return new WaitForSeconds (0.8f);
 
 		gameObject.GetComponent<Rigidbody>().velocity = new Vector3(0,0,0);
-		gameObject.GetComponent<Rigidbody>().isKinematic = false;
+		gameObject.GetComponent<Rigidbody>().isKinematic = true;
 		gameObject.SetActive(false);
 	}
 

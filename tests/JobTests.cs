@@ -41,6 +41,8 @@ public class JobTests : GameTest
 		Assert.Empty (Active<Traffic> ());
 		Press ("wait 3");
 		Assert.NotEmpty (Active<Traffic> ());
+		float[] road = Row (gm.roadManager, "city").Select (t => t.position.z).OrderBy (z => z).ToArray ();
+		Assert.All (road.Skip (1).Zip (road, (next, z) => next - z), gap => Assert.Equal (6f, gap, 1));
 	}
 
 	[Fact]
@@ -95,6 +97,7 @@ public class JobTests : GameTest
 		WaitFor (() => !Boss.rearCollider.activeSelf, 3f);
 		Press ("wait 1");
 		Assert.Equal (stop, Boss.transform.position.z, 1);
+		Assert.True (stop - Player.transform.position.z < 12f);
 		Assert.True (gm.targetTextObj.GetComponent<Image> ().color.r > 0.9f && gm.targetTextObj.GetComponent<Image> ().color.g < 0.1f);
 	}
 
@@ -155,6 +158,7 @@ public class JobTests : GameTest
 	public void ACrashEndsTheRunWithScoreAndSavedBest ()
 	{
 		Press ("wait 1", "Play");
+		GameObject truck = TinyPool.Spawn ("TruckFixPool", new Vector3 (Player.transform.position.x, 1.72f, 40), Quaternion.identity, new Vector3 (1.1f, 1.1f, 1.4f));
 		WaitFor (() => Player.explodedFerrari.activeSelf, 10f);
 		Assert.NotEmpty (Active<BossExplode> ());
 		Assert.Contains ("buttons: pauseButton", Screen);
@@ -163,6 +167,8 @@ public class JobTests : GameTest
 		Assert.Equal ("score: 0", gm.currentScore.text);
 		Assert.Equal ("best: 0", gm.bestScore.text);
 		Assert.Empty (Active<Ferrari> ());
+		Assert.False (truck.activeSelf);
+		Assert.True (truck.GetComponent<Rigidbody> ().isKinematic);
 	}
 
 	[Fact]

@@ -1,5 +1,5 @@
-// The rules the jobs rest on: pooling, boss hit points and the area boss, game over, and the
-// example's answers to what can't be pressed.
+// The rules the jobs rest on: pooling, boss hit points and the area boss, double damage, game
+// over, and the example's answers to what can't be pressed.
 using Example;
 using UnityEngine;
 using UnityEngine.UI;
@@ -54,6 +54,22 @@ public class RuleTests : GameTest
 		Assert.Equal (new Vector3 (1.8f, 1.8f, 1.8f), Boss.transform.localScale);
 		Assert.Equal ("AREA BOSS!!", gm.touchStartText.text);
 		Assert.NotEmpty (Active<CheckPoint> ());
+	}
+
+	[Fact]
+	public void TwoDoubleDamagePickupsInARowLeaveTheCannonAtItsOwnDamageWhenTheyEnd ()
+	{
+		PlayInSafeSpot ();
+		for (int i = 0; i < 2; i++) {
+			GameObject pickup = TinyPool.Spawn ("DoubleDamagePool", new Vector3 (Player.transform.position.x, 0.9532f, 30), Quaternion.identity, new Vector3 (1.5f, 1, 1.5f));
+			WaitFor (() => !pickup.activeSelf, 1f);
+			Assert.True (pickup.transform.position.z > 10f);
+		}
+		WaitFor (() => Boss != null && !gm.bossStop.activeSelf, 12f);
+		Press ("Shoot");
+		Text hp = gm.bossHPText.GetComponent<Text> ();
+		WaitFor (() => hp.text != "10", 1f);
+		Assert.Equal ("9", hp.text);
 	}
 
 	[Fact]

@@ -466,7 +466,7 @@ public class BossCar : MonoBehaviour
         } else {
             newNade = TinyPool.Spawn("NadePool", new Vector3(transform.position.x, 1.5f, transform.position.z), Quaternion.identity, new Vector3(1f, 2f, 1f));
         }
-        newNade.GetComponent<Nade>().TufLol(nadeParams);
+        newNade.GetComponent<Nade>().Throw(nadeParams);
     }
     /// <summary>
     /// Stops all coroutines and repeats first so movement and throwing end before the boss leaves

@@ -115,7 +115,7 @@ public class BossCar2 : MonoBehaviour {
 	private int originalHp;
 	private IEnumerator redFlashRoutine;
 	public Texture redTexture;
-	private bool redFlashStared;
+	private bool redFlashStarted;
 	private bool bossExploding;
 	private bool speedy;
 	private int hpComparator;
@@ -138,7 +138,7 @@ public class BossCar2 : MonoBehaviour {
 		movingAround = false;
 		speedy = false;
 		bossExploding = false;
-		redFlashStared = false;
+		redFlashStarted = false;
 		// The enumerator is created once here so StopCoroutine on this same instance can halt it.
 		// Making a new RedFlash() per start would leave older ones running.
 		redFlashRoutine = RedFlash();
@@ -682,7 +682,7 @@ public class BossCar2 : MonoBehaviour {
 		}
 		bossExploding = false;
 		StopCoroutine(redFlashRoutine);
-		redFlashStared = false;
+		redFlashStarted = false;
 		TinyPool.Spawn("NadeExplodeNewPool", new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z), Quaternion.identity, new Vector3(2.8f, 2.8f, 2.8f));
 		gameManScript.BossDied(Camera.main.WorldToScreenPoint(transform.position));
 		carPassScript.BossOff();
@@ -859,7 +859,7 @@ public class BossCar2 : MonoBehaviour {
 		if(col.tag.Equals("FloorA")) {
 			UnityEngine.Debug.Log("1111111111111111111111111111111111BOSS CAR DESTROYEEEEEEED");
 			StopCoroutine(redFlashRoutine);
-			redFlashStared = false;
+			redFlashStarted = false;
 			TinyPool.Spawn("NadeExplodeNewPool", new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z), Quaternion.identity, new Vector3(3f, 3f, 3f));
 			carPassScript.BossOff();
 			TinyPool.Spawn("CoinPool", new Vector3(this.transform.position.x, 1.4f, this.transform.position.z), Quaternion.Euler(0, 0, 0), new Vector3(0.25f, 0.25f, 0.25f));
@@ -1041,7 +1041,7 @@ public class BossCar2 : MonoBehaviour {
 		} else {
 			molotov = TinyPool.Spawn("MolotovPool", new Vector3(transform.position.x, 1.5f, transform.position.z), Quaternion.identity, new Vector3(3, 3, 3));
 		}
-		molotov.GetComponent<Molotov>().TufLol(nadeParams);
+		molotov.GetComponent<Molotov>().Throw(nadeParams);
 		}
 
 	}
@@ -1052,7 +1052,7 @@ public class BossCar2 : MonoBehaviour {
 		StopAllCoroutines();
 		CancelInvoke();
 	    StopCoroutine(redFlashRoutine);
-	    redFlashStared = false; 
+	    redFlashStarted = false; 
 		bossMats.mainTexture = origTexture;
 		// StartCoroutine fails on an inactive object, so the drive-off to z = 150 only starts
 		// while active.

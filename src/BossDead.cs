@@ -5,12 +5,12 @@ using UnityEngine.UI;
 public class BossDead : MonoBehaviour {
 
 	Rigidbody rb;
-	private bool lel;
+	private bool hasRigidbody;
 	private bool noforce;
 
 	// Use this for initialization
 	void Start () {
-		lel = false;
+		hasRigidbody = false;
 	}
 
 	/// <summary>
@@ -22,7 +22,7 @@ public class BossDead : MonoBehaviour {
 		if (rb == null ) {
 			Debug.Log ("RB NELL");
 		} else {
-			lel = true;
+			hasRigidbody = true;
 			Debug.Log ("RB not NULL");
 		}
 		noforce = false;

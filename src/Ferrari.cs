@@ -90,7 +90,7 @@ public class Ferrari : MonoBehaviour {
     private Sprite redCrosshair;
     public GameObject chargeParticles;
     public GameObject pickupParticles;
-    private Vector3 posLol;
+    private Vector3 touchWorldPosition;
     private bool doubleDamage;
     private Vector3 startEuler;
     public GameObject weapon;
@@ -1264,10 +1264,10 @@ public class Ferrari : MonoBehaviour {
     {
         if (Input.touchCount > 0 &&  Input.GetTouch(0).phase == TouchPhase.Moved) 
         {
-            ParticleSystem lew = leftTyre.GetComponent<ParticleSystem>();
-            lew.Emit(10);
-            ParticleSystem rew = rightTyre.GetComponent<ParticleSystem>();
-            rew.Emit(10);
+            ParticleSystem leftTyreParticles = leftTyre.GetComponent<ParticleSystem>();
+            leftTyreParticles.Emit(10);
+            ParticleSystem rightTyreParticles = rightTyre.GetComponent<ParticleSystem>();
+            rightTyreParticles.Emit(10);
             Touch touch = Input.GetTouch (0);
             touchText.text = "drag delta: " + touch.deltaPosition;
             touchText2.text = "drag pos: " + touch.position;
@@ -1601,10 +1601,10 @@ public class Ferrari : MonoBehaviour {
     {
         if (Input.touchCount > 0 &&  Input.GetTouch(0).phase == TouchPhase.Moved) 
         {
-            ParticleSystem lew = leftTyre.GetComponent<ParticleSystem>();
-            lew.Emit(10);
-            ParticleSystem rew = rightTyre.GetComponent<ParticleSystem>();
-            rew.Emit(10);
+            ParticleSystem leftTyreParticles = leftTyre.GetComponent<ParticleSystem>();
+            leftTyreParticles.Emit(10);
+            ParticleSystem rightTyreParticles = rightTyre.GetComponent<ParticleSystem>();
+            rightTyreParticles.Emit(10);
             Touch touch = Input.GetTouch (0);
             touchText.text = "drag delta: " + touch.deltaPosition;
             touchText2.text = "drag pos: " + touch.position;
@@ -1708,7 +1708,7 @@ public class Ferrari : MonoBehaviour {
     {
         if (Input.touchCount > 0) {
             if (Input.GetTouch (0).phase == TouchPhase.Moved) {
-                posLol = Camera.main.ScreenToWorldPoint (new Vector3 (Input.GetTouch (0).position.x, Input.GetTouch (0).position.y, 5));
+                touchWorldPosition = Camera.main.ScreenToWorldPoint (new Vector3 (Input.GetTouch (0).position.x, Input.GetTouch (0).position.y, 5));
                 Touch touch = Input.GetTouch (0);
                 float temp = touch.deltaPosition.x;
                 if (temp < 0) 
@@ -1732,7 +1732,7 @@ public class Ferrari : MonoBehaviour {
                 if (Input.GetTouch (0).phase == TouchPhase.Moved) {
                     Touch touch = Input.GetTouch (0);
                     float temp = touch.deltaPosition.x;                  
-                    posLol = Camera.main.ScreenToWorldPoint (new Vector3 (Input.GetTouch (0).position.x, 32, 32));
+                    touchWorldPosition = Camera.main.ScreenToWorldPoint (new Vector3 (Input.GetTouch (0).position.x, 32, 32));
 
 
                 }
@@ -1851,8 +1851,8 @@ public class Ferrari : MonoBehaviour {
                     } else if (temp > 5) {
                         carObjectScript.turnRight ();
                     }
-                    posLol = Camera.main.ScreenToWorldPoint (new Vector3 (Input.GetTouch (0).position.x, 32, 32));
-                    transform.position = new Vector3 (Mathf.Clamp (posLol.x, -10, 9), transform.position.y, transform.position.z);
+                    touchWorldPosition = Camera.main.ScreenToWorldPoint (new Vector3 (Input.GetTouch (0).position.x, 32, 32));
+                    transform.position = new Vector3 (Mathf.Clamp (touchWorldPosition.x, -10, 9), transform.position.y, transform.position.z);
 
                 }
 
@@ -1878,8 +1878,8 @@ public class Ferrari : MonoBehaviour {
                     } else if (temp > 5) {
                         carObjectScript.turnRight ();
                     }
-                    posLol = Camera.main.ScreenToWorldPoint (new Vector3 (Input.GetTouch (0).position.x, 32, 32));
-                    transform.position = new Vector3 (Mathf.Clamp (posLol.x, -6, 5), transform.position.y, transform.position.z);
+                    touchWorldPosition = Camera.main.ScreenToWorldPoint (new Vector3 (Input.GetTouch (0).position.x, 32, 32));
+                    transform.position = new Vector3 (Mathf.Clamp (touchWorldPosition.x, -6, 5), transform.position.y, transform.position.z);
 
                 }
 
@@ -1895,7 +1895,7 @@ public class Ferrari : MonoBehaviour {
         if (Input.touchCount > 0) {
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
             {
-                posLol = Camera.main.ScreenToWorldPoint (new Vector3 (Input.GetTouch (0).position.x, Input.GetTouch (0).position.y, 5));
+                touchWorldPosition = Camera.main.ScreenToWorldPoint (new Vector3 (Input.GetTouch (0).position.x, Input.GetTouch (0).position.y, 5));
                 Touch touch = Input.GetTouch (0);
                 float temp = touch.deltaPosition.x;
                 if (temp < 0) 

@@ -130,9 +130,9 @@ public class GameManager : MonoBehaviour
 	private int coinCounter = 0;
 	private int totalCoins;
 
-	private ArrayList lol;
+	private ArrayList pooledTraffic;
 
-	private ArrayList lolAmmo;
+	private ArrayList pooledAmmo;
 
 	private Vector3 originalPos1;
 	private bool shake;
@@ -285,8 +285,8 @@ public class GameManager : MonoBehaviour
 
 	public GameObject playerCrater;
 	private GameObject playerCraterReference;
-	private Color lel;
-	private Color lel2;
+	private Color targetRed;
+	private Color targetWhite;
 	private bool crimeTextFinished;
 
 	private Coroutine crosshairRedFlash;
@@ -453,8 +453,8 @@ public class GameManager : MonoBehaviour
 
 		crimeTextFinished = false;
 
-		ColorUtility.TryParseHtmlString ("#FFFFFFAD", out lel2);
-		ColorUtility.TryParseHtmlString ("#FB0000AD", out lel);
+		ColorUtility.TryParseHtmlString ("#FFFFFFAD", out targetWhite);
+		ColorUtility.TryParseHtmlString ("#FB0000AD", out targetRed);
 
 		shineAnimator = shinez.GetComponent<Animator> ();
 
@@ -677,9 +677,9 @@ public class GameManager : MonoBehaviour
 
 		traffic = GameObject.FindGameObjectsWithTag("Traffic");
 
-		lol = new ArrayList();
+		pooledTraffic = new ArrayList();
 
-		lolAmmo = new ArrayList();
+		pooledAmmo = new ArrayList();
 
 		diedText = new string[] { 
 			"SMASHED!","DESTROYED!","NEUTRALISED!","ANNIHILATED!","TERMINATED!","WRECKED!"
@@ -687,18 +687,18 @@ public class GameManager : MonoBehaviour
 
 		// Passing true includes inactive children, so pooled objects that sit inactive under this
 		// object are still found. This scan runs after the pools are created. If it ran before,
-		// `lol` and `lolAmmo` would be empty and the speed changes would reach no traffic.
+		// `pooledTraffic` and `pooledAmmo` would be empty and the speed changes would reach no traffic.
 		Transform[] trs = transform.GetComponentsInChildren<Transform>(true);
 
 		for(int i=0; i < trs.Length;i++){
 			if(trs[i].gameObject.tag == "Traffic"){
-				lol.Add(trs[i].gameObject);
+				pooledTraffic.Add(trs[i].gameObject);
 			}
 		}
 
 		for(int i=0; i < trs.Length;i++){
 			if(trs[i].gameObject.tag == "ammo"){
-				lolAmmo.Add(trs[i].gameObject);
+				pooledAmmo.Add(trs[i].gameObject);
 			}
 		}
 
@@ -788,9 +788,9 @@ public class GameManager : MonoBehaviour
 
 	public void DoubleDamage(){
 		StartCoroutine(DDamageAnimation ());
-		Color dd;
-		ColorUtility.TryParseHtmlString ("#FF6565FF", out dd);
-		mainLight.color = dd;
+		Color doubleDamageColour;
+		ColorUtility.TryParseHtmlString ("#FF6565FF", out doubleDamageColour);
+		mainLight.color = doubleDamageColour;
 	}
 
 	public void DoubleDamageOff(){
@@ -814,8 +814,8 @@ public class GameManager : MonoBehaviour
 		carGenerator.SetActive (false);
 		// Only active traffic is changed, because pooled inactive cars keep whatever speed they
 		// are given when spawned.
-		for(int i=0; i < lol.Count;i++){
-			GameObject g = (GameObject) lol[i];
+		for(int i=0; i < pooledTraffic.Count;i++){
+			GameObject g = (GameObject) pooledTraffic[i];
 			if(g.activeSelf){
 				g.GetComponent<Traffic> ().goSlow ();
 			}
@@ -827,8 +827,8 @@ public class GameManager : MonoBehaviour
 	}
 
 	public void PlayerSpeedUp(){
-		for(int i=0; i < lol.Count;i++){
-			GameObject g = (GameObject) lol[i];
+		for(int i=0; i < pooledTraffic.Count;i++){
+			GameObject g = (GameObject) pooledTraffic[i];
 			if(g.activeSelf){
 				g.GetComponent<Traffic> ().setSpeed (trafficslow);
 			}
@@ -840,8 +840,8 @@ public class GameManager : MonoBehaviour
 
 	public void FullSpeed(){
 		fwdCleanerRef.setActiveFlag (true);
-		for(int i=0; i < lol.Count;i++){
-			GameObject g = (GameObject) lol[i];
+		for(int i=0; i < pooledTraffic.Count;i++){
+			GameObject g = (GameObject) pooledTraffic[i];
 			if(g.activeSelf){
 				g.GetComponent<Traffic> ().setSpeed (150);
 			}
@@ -883,7 +883,7 @@ public class GameManager : MonoBehaviour
 				if(crosshairRedFlash != null){
 					StopCoroutine (crosshairRedFlash);
 				}
-				targetTextObj.GetComponent<Image> ().color = lel2;
+				targetTextObj.GetComponent<Image> ().color = targetWhite;
 				roadManScript.setSpeed (roadspeedmedium);
 				lampManScript.setSpeed (roadspeedmedium);
 				cityManScript.setSpeed (roadspeedmedium);
@@ -910,7 +910,7 @@ public class GameManager : MonoBehaviour
 		if(crosshairRedFlash != null){
 			StopCoroutine (crosshairRedFlash);
 		}
-		targetTextObj.GetComponent<Image> ().color = lel2;
+		targetTextObj.GetComponent<Image> ().color = targetWhite;
 		bossStop.SetActive (true);
 	}
 
@@ -1026,7 +1026,7 @@ public class GameManager : MonoBehaviour
 		if(crosshairRedFlash != null){
 		StopCoroutine (crosshairRedFlash);
 		}
-		targetTextObj.GetComponent<Image> ().color = lel2;
+		targetTextObj.GetComponent<Image> ().color = targetWhite;
 	}
 
 	/// <summary>
@@ -1035,23 +1035,23 @@ public class GameManager : MonoBehaviour
 	/// colour themselves.
 	/// </summary>
 	public IEnumerator LockedOnFlash(){
-		targetTextObj.GetComponent<Image> ().color = lel;
+		targetTextObj.GetComponent<Image> ().color = targetRed;
 		yield return new WaitForSeconds (0.07f);
-		targetTextObj.GetComponent<Image> ().color = lel2;
+		targetTextObj.GetComponent<Image> ().color = targetWhite;
 		yield return new WaitForSeconds (0.07f);
-		targetTextObj.GetComponent<Image> ().color = lel;
+		targetTextObj.GetComponent<Image> ().color = targetRed;
 		yield return new WaitForSeconds (0.07f);
-		targetTextObj.GetComponent<Image> ().color = lel2;
+		targetTextObj.GetComponent<Image> ().color = targetWhite;
 		yield return new WaitForSeconds (0.07f);
-		targetTextObj.GetComponent<Image> ().color = lel;
+		targetTextObj.GetComponent<Image> ().color = targetRed;
 		yield return new WaitForSeconds (0.07f);
-		targetTextObj.GetComponent<Image> ().color = lel2;
+		targetTextObj.GetComponent<Image> ().color = targetWhite;
 		yield return new WaitForSeconds (0.07f);
-		targetTextObj.GetComponent<Image> ().color = lel;
+		targetTextObj.GetComponent<Image> ().color = targetRed;
 		yield return new WaitForSeconds (0.07f);
-		targetTextObj.GetComponent<Image> ().color = lel2;
+		targetTextObj.GetComponent<Image> ().color = targetWhite;
 		yield return new WaitForSeconds (0.07f);
-		targetTextObj.GetComponent<Image> ().color = lel;
+		targetTextObj.GetComponent<Image> ().color = targetRed;
 	}
 
 	/// <summary>
@@ -1162,10 +1162,10 @@ public class GameManager : MonoBehaviour
 		targetTextObj.transform.position = targetPosition;
 		// The HP label sits 40 units above and 20 to the left of the target marker, in the same
 		// position space as the marker.
-		Vector3 lel = targetPosition;
-		lel.y += 40;
-		lel.x -= 20;
-		bossHPText.transform.position = lel;
+		Vector3 hpTextPosition = targetPosition;
+		hpTextPosition.y += 40;
+		hpTextPosition.x -= 20;
+		bossHPText.transform.position = hpTextPosition;
 	}
 
 	public void AmmoHighlightPosition(Vector3 position){
@@ -1918,8 +1918,8 @@ public class GameManager : MonoBehaviour
 		crimeTextObject.enabled = false;
 		crimeTextOverlay.SetActive (false);
 		carGenerator.SetActive (false);
-		for(int i=0; i < lol.Count;i++){
-			GameObject g = (GameObject) lol[i];
+		for(int i=0; i < pooledTraffic.Count;i++){
+			GameObject g = (GameObject) pooledTraffic[i];
 			if(g.activeSelf){
 				g.GetComponent<Traffic> ().driveAway ();
 			}
@@ -2025,7 +2025,7 @@ public class GameManager : MonoBehaviour
 		if(crosshairRedFlash != null){
 			StopCoroutine (crosshairRedFlash);
 		}
-		targetTextObj.GetComponent<Image> ().color = lel2;
+		targetTextObj.GetComponent<Image> ().color = targetWhite;
 		activateOnce = false;
 		targetTextObj.SetActive (false);
 		if (!shake) {

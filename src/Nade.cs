@@ -15,7 +15,7 @@ public class Nade : MonoBehaviour {
 	/// Launches the pooled bomb. With the force of 4, a throw of (0, 1.5, -3) from y 1.5 lands
 	/// about 15.5 to 17 units back, on the player's car behind the boss.
 	/// </summary>
-	public void TufLol(NadeParams p){
+	public void Throw(NadeParams p){
 		gameManScript = p.getGameManScript ();
 		playerScript = p.getPlayerScript ();
 		rb = GetComponent<Rigidbody> ();

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Carries a throw from a boss's throwNade into Nade.TufLol: the throw direction and the scripts
+/// Carries a throw from a boss's throwNade into Nade.Throw: the throw direction and the scripts
 /// the bomb reports to.
 /// </summary>
 public class NadeParams  {

@@ -303,9 +303,7 @@ public class BossCar2 : MonoBehaviour {
 	/// </summary>
 	public void dodgeTraffic2() {
 		float[] lanes = {lane1, lane2, lane3, lane4};
-		float x = base.transform.position.x;
-		// Unused truncation of x.
-		int boss = (int)x;
+		float x = transform.position.x;
 		x = (float)System.Math.Round(x, 2);
 		if((x >= 5.48f) && (x <= 7.6f)) {
 			moveLane4ToLane3 = true;
@@ -475,7 +473,7 @@ public class BossCar2 : MonoBehaviour {
 		gameManScript.BossHPStart(hp);
 		// hitScale is fixed against the scale at init. Calling InitBoss while the hit scale-up is
 		// active would bake the enlarged scale in.
-		origScale = base.transform.localScale;
+		origScale = transform.localScale;
 		hitScale = new Vector3(origScale.x + 0.2f, origScale.y + 0.2f, origScale.z + 0.2f);
 		GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
 		GetComponent<Rigidbody>().velocity = Vector3.zero;
@@ -561,7 +559,7 @@ public class BossCar2 : MonoBehaviour {
 			StartCoroutine(TextureFlash());
 			this.transform.localScale = this.hitScale;
 			StartCoroutine(ScaleChange());
-			originalPos1 = base.transform.localPosition;
+			originalPos1 = transform.localPosition;
 			UnityEngine.Debug.Log("------------------------------HP - DAMAGE: " + damage);
 			hp = hp - damage;
 			gameManScript.BossHPChange(hp);
@@ -732,7 +730,7 @@ public class BossCar2 : MonoBehaviour {
 			instaKill = true;
 		}
 		gameManScript.BossHit();
-		originalPos1 = base.transform.localPosition;
+		originalPos1 = transform.localPosition;
 		bossMats.mainTexture = whiteTexture;
 		StartCoroutine(TextureFlash());
 		int randCrit = UnityEngine.Random.Range(0, 15);
@@ -883,7 +881,6 @@ public class BossCar2 : MonoBehaviour {
 		x = (float)System.Math.Round(x, 2);
 		float target = 0f;
 		Vector3 move = transform.position;
-		bool x1 = false;
 		// Exact float equality after rounding to 2 places. The lane values such as -7.3f are not
 		// exactly representable, so a match depends on the physics landing on the same float.
 		if(x == lane1) {
@@ -901,12 +898,8 @@ public class BossCar2 : MonoBehaviour {
 			move.x = lane3;
 		} else {
 			// Off-lane: it raises the static dodgeCar flag for other code and starts no movement.
-			x1 = true;
 			dodgeCar = true;
 			return;
-		}
-		if(x1) {
-			x1 = false;
 		}
 		StartCoroutine(smoothMovement(move));
 		dodgeCar = false;
@@ -986,8 +979,8 @@ public class BossCar2 : MonoBehaviour {
 	private void unredify() {
 		// Sets red and green to 1 and keeps blue and alpha. Using .material creates a per-renderer
 		// copy of the material.
-		Color tempColour = base.gameObject.GetComponentInChildren<MeshRenderer>().material.color;
-		base.gameObject.GetComponentInChildren<MeshRenderer>().material.color = new Color(1, 1, tempColour.b, tempColour.a);
+		Color tempColour = gameObject.GetComponentInChildren<MeshRenderer>().material.color;
+		gameObject.GetComponentInChildren<MeshRenderer>().material.color = new Color(1, 1, tempColour.b, tempColour.a);
 	}
 
 	public IEnumerator Flash() {

@@ -155,10 +155,8 @@ public class CarGenerator : MonoBehaviour {
 				// HP scales with the counter, so the fifth boss has 50 HP.
 				BossParams bossParamObject = new BossParams(bossCounter, bossCounter * 10, bossDamage,playerReference, gameManagerReference, carPassReference, gameManagerScript, carPassScript, bossColourList[bossColorSelection], false, isTutorial);
 				GameObject bossChoice = bossList [Random.Range (0, bossList.Length)];
-				GameObject newBoss;
 
 				float xpos = lanes [Random.Range (0, 4)];
-				float ypos = 1.52123f;
 
 				GameObject newCarS = TinyPool.Spawn ("BossPool", new Vector3 (xpos, 0.15f, transform.position.z), Quaternion.identity, new Vector3(1.5f, 1.5f, 1.5f));
 				newCarS.transform.Rotate (new Vector3 (0, 270, 0));
@@ -312,7 +310,6 @@ public class CarGenerator : MonoBehaviour {
 				}
 				gameContinued = false;
 				float xpos = lanes [Random.Range (0, 4)];
-				float ypos = 1.52123f;
 
 				if(bossCounter%5 == 0){                // doubling fat boss?
 					fatBoss = true;
@@ -358,7 +355,6 @@ public class CarGenerator : MonoBehaviour {
 				createBoss = false;                               // CREATE BOSS
 			}
 				else if(createPickup){
-							GameObject pickChoice;
 							// The random pick is overwritten, so only the double damage branch
 							// runs.
 							int pickSelect = Random.Range (1, 5);     // pickup selection

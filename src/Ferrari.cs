@@ -467,7 +467,6 @@ public class Ferrari : MonoBehaviour {
                             // x is rounded to two decimals before the band test, so 3.804 becomes
                             // 3.8 and still falls in lane 3. Positions between bands, such as x =
                             // 0, match no branch and the swipe does nothing.
-                            int tempToRound = (int)temp;
                             temp = (float)System.Math.Round(temp, 2);
                             // Lane bands on x: lane 4 is [5.48, 7.60], lane 3 is [1.60, 3.8], lane
                             // 2 is [−4.30, −1.30] and lane 1 is [−8.7, −7.3]. A right swipe from
@@ -491,7 +490,6 @@ public class Ferrari : MonoBehaviour {
                         else
                         {   //Left swipe
                             float temp = transform.position.x;
-                            int tempToRound = (int)temp;
                             temp = (float)System.Math.Round(temp, 2);
                             // This is the left-swipe mirror of the bands above. Lane 1 has no lane
                             // to its left, so its branch is empty.
@@ -603,7 +601,6 @@ public class Ferrari : MonoBehaviour {
         {
 
             float temp = transform.position.x;
-            int tempToRound = (int)temp;
             temp = (float)System.Math.Round(temp, 2);
             if (temp >= 5.48f && temp <= 7.60f) {
 
@@ -627,7 +624,6 @@ public class Ferrari : MonoBehaviour {
         {
 
             float temp = transform.position.x;
-            int tempToRound = (int)temp;
             temp = (float)System.Math.Round(temp, 2);
             if (temp >= 5.48f && temp <= 7.60f) {
 

@@ -1099,7 +1099,7 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public void changeLight(){
 		Color col;
-		bool res = ColorUtility.TryParseHtmlString (lightColours[colourCounter], out col);
+		ColorUtility.TryParseHtmlString (lightColours[colourCounter], out col);
 		mainLight.color = col;
 		if (colourCounter < lightColours.Length-1) {
 			colourCounter++;
